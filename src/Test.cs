@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class Test : MonoBehaviour 
+{
+	public float Radius = 10f;
+	private void SpehereRayCast()
+	{
+		Collider[] hit = Physics.OverlapSphere( transform.position, Radius);
+
+		for(int i =0; i < hit.Length; i++)
+		{
+			hit[i].SendMessage("SayName");
+		}
+	}
+
+	void Update()
+	{
+		SpehereRayCast();
+	}
+
+	void SayName()
+	{
+		print("My name is " + this.gameObject.name);
+	}
+
+}
