@@ -14,10 +14,6 @@ public class Joiner : MonoBehaviour {
 			currentPlayer.Join(currentBall.SubID, other.GetComponent<BallController>().SubID); 
 		}
 		else if (currentPlayer && other.tag == "Player" && other.GetComponent<BallController>().ID != currentPlayer.id && other.GetComponent<BallController>().Mass > (this.currentBall.Mass + 5)) {
-			if(this.currentBall.ID == GameManager.PlayerID)
-			{
-				GameManager.Points -= this.currentBall.Mass;
-			}
 			this.currentBall.Eaten(other.gameObject);
 		}
 		
