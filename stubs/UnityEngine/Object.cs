@@ -92,8 +92,21 @@ namespace UnityEngine
     {
         Transform up;
         readonly List<Transform> children = new List<Transform>();
-        public Vector3 localPosition, localScale = Vector3.one;
+        Vector3 local;
+        public Vector3 localScale = Vector3.one;
         public Quaternion localRotation = Quaternion.identity;
+
+        // As in Unity, a position that is not a number is refused with an error and not kept.
+        public Vector3 localPosition
+        {
+            get => local;
+            set
+            {
+                if (float.IsNaN(value.x) || float.IsNaN(value.y) || float.IsNaN(value.z))
+                    Console.Error.WriteLine("localPosition assign attempt for '" + gameObject.name + "' is not valid: " + value.x + ", " + value.y + ", " + value.z);
+                else local = value;
+            }
+        }
 
         public Transform parent
         {
