@@ -190,7 +190,7 @@ public class JobTests
     }
 
     [Fact]
-    public void A_bot_flees_a_bigger_ball_near_it()
+    public void A_bot_flees_a_bigger_ball_near_it_and_hunts_a_smaller_one()
     {
         World.Load();
         World.Start();
@@ -210,6 +210,13 @@ public class JobTests
 
         Assert.True(nearest > 300);
         Assert.True(bot.transform.localPosition.x > 500);
+
+        ball.Feed(10 - ball.Mass);
+        bot.Feed(60 - bot.Mass);
+        bot.transform.localPosition = new Vector3(-100, 0, 0);
+        World.Run(80);
+
+        Assert.False(ball);
     }
 
     [Fact]
