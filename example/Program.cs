@@ -72,6 +72,8 @@ public static class Program
         string text = $"frame {Engine.frameCount}  {(menu.GamePan.activeSelf ? "game" : "menu")}  \"{Scene.Score.text}\"  theme {(white ? "white" : "dark")}"
             + $"  minimap ({r.x:0.00}, {r.y:0.00}, {r.width:0.00}, {r.height:0.00})\n";
 
+        var foods = Find<FoodController>();
+        var traps = Find<TrapController>();
         var player = PlayerBodyControl.I;
         var balls = player ? Find<BallController>(player.transform) : new List<BallController>();
         if (balls.Count == 0) text += "player: none\n";
@@ -80,15 +82,15 @@ public static class Program
             text += $"player \"{balls[0].Name.text}\": " + string.Join("; ", balls.Select(b => $"mass {b.Mass} at {At(b.transform)}"))
                 + $"  camera {At(Operator.I.transform, true)}\n";
             var me = balls[0].transform.position;
-            var food = Find<FoodController>().OrderBy(f => Vector3.Distance(f.transform.position, me)).FirstOrDefault();
+            var food = foods.OrderBy(f => Vector3.Distance(f.transform.position, me)).FirstOrDefault();
             var bot = Find<BallController>().Where(b => b.ID != GameManager.PlayerID).OrderBy(b => Vector3.Distance(b.transform.position, me)).FirstOrDefault();
-            var trap = Find<TrapController>().OrderBy(t => Vector3.Distance(t.transform.position, me)).FirstOrDefault();
+            var trap = traps.OrderBy(t => Vector3.Distance(t.transform.position, me)).FirstOrDefault();
             text += "near: " + string.Join("; ",
                 food ? $"food {food.foodValue} at {At(food.transform)}" : "no food",
                 bot ? $"bot \"{bot.Name.text}\" mass {bot.Mass} at {At(bot.transform)}" : "no bot",
                 trap ? $"trap {trap.TrapMass} at {At(trap.transform)}" : "no trap") + "\n";
         }
-        return text + $"world: {Find<FoodController>().Count} foods, {Find<BotController>().Count} bots, {Find<TrapController>().Count} traps\n\n";
+        return text + $"world: {foods.Count} foods, {Find<BotController>().Count} bots, {traps.Count} traps\n\n";
     }
 
     // The scripts of a type on the active objects of the scene (or of a part of it).

@@ -92,7 +92,7 @@ public class JobTests
     {
         World.Load();
         World.Start();
-        var ball = World.Ball(40);
+        World.Ball(40);
         World.Face(1, 0);
 
         Input.Press(KeyCode.Space);
