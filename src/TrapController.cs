@@ -69,6 +69,7 @@ public class TrapController : MonoBehaviour
 		{
 			TrapGenerator.I.InstanceTrap(this.transform.localPosition, bornVector);
 			TrapMass = GameManager.StartTrapMass;
+			this._hits = 0;
 		}
 	}
 

@@ -235,7 +235,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Fed_food_grows_a_trap_and_the_third_hit_throws_off_a_new_trap()
+    public void Fed_food_grows_a_trap_and_every_third_hit_throws_off_a_new_trap()
     {
         World.Load();
         World.Start();
@@ -253,6 +253,9 @@ public class JobTests
         World.Run(20);
 
         Assert.Equal(4, Program.Find<TrapController>().Count);
+        Menu.Feed();
+        World.Run(20);
+        Assert.Equal((6, 4), (trap.TrapMass, Program.Find<TrapController>().Count));
     }
 
     [Fact]
