@@ -83,7 +83,9 @@ public class BotVision : MonoBehaviour
 
 	private void DissmisEnemy(Transform other)
 	{
-		if(Enemies.ContainsKey(other.GetComponent<BallController>().ID))
+		// The enemy is forgotten only when none of its balls is left in sight.
+		if(Enemies.ContainsKey(other.GetComponent<BallController>().ID)
+			&& !Enemies[other.GetComponent<BallController>().ID].Exists(ball => ball && rangeRadius.IsTouching(ball.GetComponent<Collider2D>())))
 		{
 			Enemies.Remove(other.GetComponent<BallController>().ID);
 		}

@@ -220,6 +220,32 @@ public class JobTests
     }
 
     [Fact]
+    public void A_bot_hunts_an_enemy_ball_in_sight_after_another_of_its_balls_has_left_it()
+    {
+        World.Load();
+        World.Start();
+        World.Ball(22);
+        World.Face(1, 0);
+        Menu.Split();
+        World.Run(15);
+        var (near, far) = (World.Balls[0], World.Balls[1]);
+        var bot = World.Bot;
+        bot.Feed(60 - bot.Mass);
+        near.transform.localPosition = Vector3.zero;
+        far.transform.localPosition = new Vector3(0, 200, 0);
+        bot.transform.localPosition = new Vector3(300, 0, 0);
+        foreach (var other in Program.Find<BallController>(BotCreator.I.transform).Skip(1))
+            other.transform.localPosition = new Vector3(800, 800, 0);
+        World.Run(2);
+
+        far.transform.localPosition = new Vector3(-800, -800, 0);
+        World.Run(80);
+
+        Assert.False(near);
+        Assert.True(far);
+    }
+
+    [Fact]
     public void A_trap_splits_a_ball_heavier_than_fifteen_times_its_mass()
     {
         World.Load();

@@ -167,10 +167,14 @@ namespace UnityEngine
                     float dx = at[i].x - at[j].x, dy = at[i].y - at[j].y, reach = r[i] + r[j];
                     if (dx * dx + dy * dy < reach * reach) now.Add((cols[i], cols[j]));
                 }
-            foreach (var p in now) if (!touching.Contains(p)) Send(p, "OnTriggerEnter2D");
-            foreach (var p in touching) if (!now.Contains(p)) Send(p, "OnTriggerExit2D");
+            var was = touching;
             touching = now;
+            foreach (var p in now) if (!was.Contains(p)) Send(p, "OnTriggerEnter2D");
+            foreach (var p in was) if (!now.Contains(p)) Send(p, "OnTriggerExit2D");
         }
+
+        // Whether the two overlapped at the last trigger pass.
+        public static bool Touching(Collider2D a, Collider2D b) => touching.Contains((a, b)) || touching.Contains((b, a));
 
         // No message goes to, or names, a collider that is marked for destruction or inactive.
         static void Send((Collider2D a, Collider2D b) p, string message)

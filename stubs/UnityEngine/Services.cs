@@ -42,7 +42,7 @@ namespace UnityEngine
     }
 
     public class Collider : Component { }
-    public class Collider2D : Component { }
+    public class Collider2D : Component { public bool IsTouching(Collider2D other) => Engine.Touching(this, other); }
     public class CircleCollider2D : Collider2D { public float radius = 0.5f; }
 
     public static class Physics
