@@ -38,8 +38,8 @@ public class FoodController : MonoBehaviour
 		else {i++;return;}
 		
         // While born is set, Eaten ignores every ball. It clears once the shot has travelled past
-        // the shooter's radius.
-        if (born && shooter && Vector3.Distance(transform.position, shooter.transform.position)>shooter.Radius)
+        // the shooter's radius, or once the shooter is gone.
+        if (born && (!shooter || Vector3.Distance(transform.position, shooter.transform.position)>shooter.Radius))
             born = false;
     }
 
