@@ -42,15 +42,16 @@ public class BallController : MonoBehaviour
         TweenScale.Begin(transform.gameObject, 0.1f, new Vector3(scale, scale, 0));
         var scaleBounds = NGUIMath.CalculateAbsoluteWidgetBounds(transform);
 
-        Radius = scaleBounds.size.x / 2;
+        // The tween has only begun: the bounds are at the current scale, so they are scaled to the new one.
+        Radius = scaleBounds.size.x / 2 * scale / transform.localScale.x;
 
         // Only balls whose ID differs from the player's look up a BotVision child.
         if (ID != GameManager.PlayerID)
         {
             var BotVisionRad = transform.FindChild("BotVision").GetComponent<BotVision>().rangeRadius;
-            // Mass/5 is integer division. Example: localScale.x 2, Radius 50, Mass 100 gives 250 +
+            // Mass/5 is integer division. Example: scale 2, Radius 50, Mass 100 gives 250 +
             // 100 + 20 = 370.
-            BotVisionRad.radius = 500 / transform.localScale.x + Radius * 2 + Mass/5;
+            BotVisionRad.radius = 500 / scale + Radius * 2 + Mass/5;
         }
     }
 

@@ -87,6 +87,6 @@ public class TrapController : MonoBehaviour
 		float f = CalculationManager.GetScaleByMass(TrapMass);
 		TweenScale.Begin(this.GetComponent<TrapController>().gameObject, 0.1f, new Vector3(f, f, 0f));
 		Bounds b = NGUIMath.CalculateAbsoluteWidgetBounds(this.transform);
-		Radius = b.size.x/2;
+		Radius = b.size.x/2 * f / this.transform.localScale.x;
 	}
 }
