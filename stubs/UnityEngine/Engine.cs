@@ -174,7 +174,7 @@ namespace UnityEngine
         }
 
         // Whether the two overlapped at the last trigger pass.
-        public static bool Touching(Collider2D a, Collider2D b) => touching.Contains((a, b)) || touching.Contains((b, a));
+        internal static bool Touching(Collider2D a, Collider2D b) => touching.Contains((a, b)) || touching.Contains((b, a));
 
         // No message goes to, or names, a collider that is marked for destruction or inactive.
         static void Send((Collider2D a, Collider2D b) p, string message)
