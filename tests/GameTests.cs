@@ -2,8 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// One test a job of shared/JOBS.md, through the example's scene, then the rules they rest on.
-public class JobTests
+// One test for each thing the game does, through the example's scene, then the rules they rest on.
+public class GameTests
 {
     static MenuManager Menu => MenuManager.I;
     static int Foods => Program.Find<FoodController>().Count;
