@@ -20,7 +20,7 @@ public class BotVision : MonoBehaviour
 	public Dictionary<int, List<BallController>> Enemies = new Dictionary<int, List<BallController>>();
 	private List<Transform> foods = new List<Transform>();
 
-	private int frequensy = 20;
+	private int frequency = 20;
 
 
 	void Awake()
@@ -51,7 +51,7 @@ public class BotVision : MonoBehaviour
 	{
 		if(other.tag == "Player" && other.GetComponent<BallController>().ID != Bot.ID)
 		{
-			DissmisEnemy(other.transform);
+			DismissEnemy(other.transform);
 		}
 		if(other.tag == "Food")
 		{
@@ -81,7 +81,7 @@ public class BotVision : MonoBehaviour
 		}
 	}
 
-	private void DissmisEnemy(Transform other)
+	private void DismissEnemy(Transform other)
 	{
 		// The enemy is forgotten only when none of its balls is left in sight.
 		if(Enemies.ContainsKey(other.GetComponent<BallController>().ID)
@@ -102,7 +102,7 @@ public class BotVision : MonoBehaviour
 
 	private void GetBotDirection()
 	{
-		if(i>frequensy)
+		if(i>frequency)
 		{
 			i = 0;
 		}
@@ -121,7 +121,7 @@ public class BotVision : MonoBehaviour
 	}
 
 
-	private Vector3 NormilizeVector(Vector3 vec)
+	private Vector3 NormalizeVector(Vector3 vec)
 	{
 		Vector3 result;
 		float k = Mathf.Abs(vec.x) + Mathf.Abs(vec.y);
@@ -228,7 +228,7 @@ public class BotVision : MonoBehaviour
 			if(v.magnitude < magnit)
 			{
 				magnit = v.magnitude;
-				moving = NormilizeVector(v);
+				moving = NormalizeVector(v);
 			}
 		}
 		allDirs.Clear();
@@ -243,7 +243,7 @@ public class BotVision : MonoBehaviour
 			if(vect.magnitude < magnit)
 			{
 				magnit = vect.magnitude;
-				moving = NormilizeVector (vect);
+				moving = NormalizeVector (vect);
 			}
 		}
 		allDirs.Clear();

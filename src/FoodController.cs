@@ -12,7 +12,7 @@ public class FoodController : MonoBehaviour
 	private Color32 curColor = new Color32();
     private BallController shooter;
 	
-	int frequensy = 10; // <- this is messure-period for checking distances.
+	int frequency = 10; // <- this is measure-period for checking distances.
 	int i;
     public void Init(Color32 col, int value)
     {
@@ -33,7 +33,7 @@ public class FoodController : MonoBehaviour
 	void FixedUpdate()
 	{
 		// Throttle: i counts 0 to 11, so the distance check runs once every 12 fixed steps.
-		if ( i > frequensy )
+		if ( i > frequency )
 			i = 0;
 		else {i++;return;}
 		

@@ -18,7 +18,7 @@ public class MAT : MonoBehaviour,IBannerAdListener, IInterstitialAdListener, IVi
         CallMAT();
     }
 
-    private void Conection()
+    private void Connection()
     {
 
     }

@@ -108,7 +108,7 @@ public class Player : MonoBehaviour
 		foreach(Transform child in this.transform)
 		{
 			Vector3 move = maxPointBall.transform.position - child.position;
-			move = NormilizeVector(move);
+			move = NormalizeVector(move);
 
 			Vector3 vect = Vector3.Lerp(child.localPosition, child.localPosition + move * 20f / (child.GetComponent<BallController>().Mass * 0.4f), 1f);
 			if(float.IsNaN(vect.x) || float.IsNaN(vect.y) || float.IsInfinity(vect.y))
@@ -120,7 +120,7 @@ public class Player : MonoBehaviour
 	}
 
 
-	private Vector3 NormilizeVector(Vector3 vec)
+	private Vector3 NormalizeVector(Vector3 vec)
 	{
 		Vector3 result;
 		float k = Mathf.Abs(vec.x) + Mathf.Abs(vec.y);

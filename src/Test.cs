@@ -3,7 +3,7 @@ using UnityEngine;
 public class Test : MonoBehaviour 
 {
 	public float Radius = 10f;
-	private void SpehereRayCast()
+	private void SphereRayCast()
 	{
 		Collider[] hit = Physics.OverlapSphere( transform.position, Radius);
 
@@ -15,7 +15,7 @@ public class Test : MonoBehaviour
 
 	void Update()
 	{
-		SpehereRayCast();
+		SphereRayCast();
 	}
 
 	void SayName()
