@@ -58,12 +58,12 @@ public class BotCreator : MonoBehaviour
 
 	public void InstanceBot(int id)
 	{
-		GameObject g1 = (GameObject) Resources.Load("Bot", typeof(GameObject));
-		GameObject g = (GameObject) Instantiate(g1);
-		g.transform.parent = this.transform;
-		g.transform.localScale = Vector3.one;
-		g.transform.localPosition = Vector3.zero;
-		BotController b = g.transform.FindChild("Body").GetComponent<BotController>();
+		GameObject prefab = (GameObject) Resources.Load("Bot", typeof(GameObject));
+		GameObject bot = (GameObject) Instantiate(prefab);
+		bot.transform.parent = this.transform;
+		bot.transform.localScale = Vector3.one;
+		bot.transform.localPosition = Vector3.zero;
+		BotController b = bot.transform.FindChild("Body").GetComponent<BotController>();
 
 		b.Init((Color)GetBotColour(), GetBotName(), id);
 	}

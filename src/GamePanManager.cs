@@ -21,15 +21,15 @@ public class GamePanManager : MonoBehaviour {
     /// </summary>
     public void InstancePlayer()
     {
-        GameObject Player = Instantiate(player) as GameObject;
-        Player.transform.parent = PlayerParent.transform;
+        GameObject playerObject = Instantiate(player) as GameObject;
+        playerObject.transform.parent = PlayerParent.transform;
         // Scale and position are reset after reparenting so the player sits at the parent's origin
         // at unit scale.
-        Player.transform.localScale = Vector3.one;
-        Player.transform.localPosition = Vector3.zero;
-        PlayerBodyControl PlayerBody = Player.transform.FindChild("Body").GetComponent<PlayerBodyControl>();
+        playerObject.transform.localScale = Vector3.one;
+        playerObject.transform.localPosition = Vector3.zero;
+        PlayerBodyControl PlayerBody = playerObject.transform.FindChild("Body").GetComponent<PlayerBodyControl>();
         PlayerBody.Init(GameManager.MyColour, GameManager.MyName, GameManager.PlayerID);
         GameManager.Player = PlayerBody;
-        Operator.I.Navigator = Player.transform.FindChild("Navigator");
+        Operator.I.Navigator = playerObject.transform.FindChild("Navigator");
     }
 }

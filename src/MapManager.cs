@@ -33,10 +33,10 @@ public class MapManager : MonoBehaviour {
        // tiles in 50 rows.
        for (int i = 0; i < mapSize * mapSize * 4; i++)
        {
-           GameObject Planetka = Instantiate(Plane) as GameObject;
-           Planetka.transform.parent = transform;
-           Planetka.transform.localPosition = Vector3.zero;
-           Planetka.transform.localScale = Vector3.one;
+           GameObject tile = Instantiate(Plane) as GameObject;
+           tile.transform.parent = transform;
+           tile.transform.localPosition = Vector3.zero;
+           tile.transform.localScale = Vector3.one;
        }
        FD.mapSize = mapSize * 800;
        grid.maxPerLine = mapSize * 2;

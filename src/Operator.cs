@@ -8,18 +8,18 @@ public class Operator : MonoBehaviour
 
 	public float swimTime = 0.5f;
 
-    private Vector3 _ot;
-    private Vector3 operatorTransform
+    private Vector3 _target;
+    private Vector3 targetPosition
     {
-        get { return _ot; }
+        get { return _target; }
         set
         {
             // A new tween starts only when the target changes, so a running tween is not restarted
             // every fixed step.
-            if (_ot != value)
+            if (_target != value)
             {
-                _ot = value;
-                SwimTo(_ot);
+                _target = value;
+                SwimTo(_target);
             }
         }
     }
@@ -27,14 +27,14 @@ public class Operator : MonoBehaviour
 	// Use this for initialization
 	void Awake( ){
         // Set through the field, so no tween starts on load.
-        _ot = transform.localPosition;
+        _target = transform.localPosition;
         I = this;
 	}
 
     void FixedUpdate()
     {
-        if (Navigator && Navigator.localPosition != operatorTransform)
-            operatorTransform = Navigator.localPosition;
+        if (Navigator && Navigator.localPosition != targetPosition)
+            targetPosition = Navigator.localPosition;
     }
 
 	void SwimTo( Vector3 swimPos )

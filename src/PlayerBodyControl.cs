@@ -37,12 +37,12 @@ public class PlayerBodyControl : Player {
 		{
 			Bounds bounds = NGUIMath.CalculateAbsoluteWidgetBounds(child);
 
-			float k = bounds.size.x/2;
+			float radius = bounds.size.x/2;
 
-			xMinList.Add(child.position.x - k);
-			xMaxList.Add(child.position.x + k);
-			yMinList.Add(child.position.y - k);
-			yMaxList.Add(child.position.y + k);
+			xMinList.Add(child.position.x - radius);
+			xMaxList.Add(child.position.x + radius);
+			yMinList.Add(child.position.y - radius);
+			yMaxList.Add(child.position.y + radius);
 		}
 		Vector3 navPos = GetNavPosBySquare(
 			new Rect(xMinList.Min(), xMaxList.Max(), yMinList.Min(), yMaxList.Max())

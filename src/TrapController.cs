@@ -63,9 +63,9 @@ public class TrapController : MonoBehaviour
 		}
 	}
 
-	private void CheckHits(int _hits)
+	private void CheckHits(int hits)
 	{
-		if(_hits >= GameManager.HitsForBoom)
+		if(hits >= GameManager.HitsForBoom)
 		{
 			TrapGenerator.I.InstanceTrap(this.transform.localPosition, bornVector);
 			TrapMass = GameManager.StartTrapMass;
