@@ -65,7 +65,7 @@ public class BotCreator : MonoBehaviour
 		bot.transform.localPosition = Vector3.zero;
 		BotController b = bot.transform.FindChild("Body").GetComponent<BotController>();
 
-		b.Init((Color)GetBotColour(), GetBotName(), id);
+		b.Init(GetBotColour(), GetBotName(), id);
 	}
 
 	private string GetBotName()

@@ -123,10 +123,8 @@ public class BotVision : MonoBehaviour
 
 	private Vector3 NormalizeVector(Vector3 vec)
 	{
-		Vector3 result;
 		float k = Mathf.Abs(vec.x) + Mathf.Abs(vec.y);
-		result = new Vector3(vec.x/k, vec.y/k, 0f);
-		return result;
+		return new Vector3(vec.x/k, vec.y/k, 0f);
 	}
 
 
@@ -144,8 +142,6 @@ public class BotVision : MonoBehaviour
 
 	private void GetRandomDir()
 	{
-		Vector3 vector;
-		vector = new Vector3();
 		float k = 1f;
 		float x = Random.Range(-1f, 1f);
 		float y = Random.Range(-1f, 1f);

@@ -33,7 +33,7 @@ public class CFControll : MonoBehaviour {
 
 					// Only sends movement while the walk stick is held and a game is running; the
 					// stick vector becomes a Vector3 with z = 0.
-					PlayerBodyControl.I.Move((Vector3)v2);
+					PlayerBodyControl.I.Move(v2);
 			}
 
 		}// if( ctrl )

@@ -9,8 +9,7 @@ public class CalculationManager : MonoBehaviour {
     public static float GetNewScaleBySquare(float newS)
     {   
         float Sq = 1.2738853f;  // 1 / Pi * 4
-        float newScale = Mathf.Sqrt(newS * Sq);
-        return newScale;
+        return Mathf.Sqrt(newS * Sq);
     }
 
     /// <summary>
@@ -18,8 +17,7 @@ public class CalculationManager : MonoBehaviour {
     /// </summary>
     public static float GetSquareBySide(float a)
     {        
-        float S = Pi * Mathf.Pow(a, 2) / 4;
-        return S;
+        return Pi * Mathf.Pow(a, 2) / 4;
     }
 
     /// <summary>

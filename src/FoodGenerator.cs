@@ -44,7 +44,7 @@ public class FoodGenerator : MonoBehaviour
 		Vector2 position = new Vector2(x, y);
 		
 		
-		return (Vector3)position;
+		return position;
 	}
 	
 }

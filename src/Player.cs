@@ -122,7 +122,6 @@ public class Player : MonoBehaviour
 
 	private Vector3 NormalizeVector(Vector3 vec)
 	{
-		Vector3 result;
 		float k = Mathf.Abs(vec.x) + Mathf.Abs(vec.y);
 		float x;
 		float y;
@@ -142,8 +141,7 @@ public class Player : MonoBehaviour
 		{
 			y = vec.y/k;
 		}
-		result = new Vector3(x, y, 0f);
-		return result;
+		return new Vector3(x, y, 0f);
 	}
 	
 	public void Join(int subID, int subID2)

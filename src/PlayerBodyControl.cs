@@ -93,8 +93,7 @@ public class PlayerBodyControl : Player {
 			return Vector3.zero;
 		}
 
-		Vector3 vect = new Vector3(x, y, l + 1.5f);
-		return vect;
+		return new Vector3(x, y, l + 1.5f);
 	}
 	
 	public void Init(Color colour, string name, int _id)

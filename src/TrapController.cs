@@ -56,7 +56,6 @@ public class TrapController : MonoBehaviour
 		else if(other.tag == "Food" && other.GetComponent<FoodController>().playerFlash)
 		{
 			bornVector = this.transform.position - other.transform.position;
-			FoodController f = other.GetComponent<FoodController>();
 			TrapMass++;
 			Hits++;
 			GameObject.Destroy(other.gameObject);
@@ -85,7 +84,7 @@ public class TrapController : MonoBehaviour
 	public void UpdateSize()
 	{
 		float f = CalculationManager.GetScaleByMass(TrapMass);
-		TweenScale.Begin(this.GetComponent<TrapController>().gameObject, 0.1f, new Vector3(f, f, 0f));
+		TweenScale.Begin(this.gameObject, 0.1f, new Vector3(f, f, 0f));
 		Bounds b = NGUIMath.CalculateAbsoluteWidgetBounds(this.transform);
 		Radius = b.size.x/2 * f / this.transform.localScale.x;
 	}
