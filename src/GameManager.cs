@@ -16,7 +16,7 @@ public class GameManager : MonoBehaviour {
     public static int PlayerID = 1;
     public static int StartTrapMass = 5;
     public static int HitsForBoom = 3;
-    private static int _pnts = 10;
+    private static int _pnts = StartMass;
     public static int Points
     {
         get
@@ -42,7 +42,7 @@ public class GameManager : MonoBehaviour {
     /// </summary>
     public static void StartGame()
 	{
-      Points = 10; 
+      Points = StartMass; 
       // The nickname typed in the menu through OnChange only reaches MyName here.
       MyName = MenuManager.stringToEdit;
       FoodGenerator.I.GenerateFoods();
