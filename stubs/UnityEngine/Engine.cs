@@ -50,7 +50,7 @@ namespace UnityEngine
 
         internal static void Register(Component c)
         {
-            c.born = stepping ? frameCount + 1 : frameCount;
+            c.bornFrame = stepping ? frameCount + 1 : frameCount;
             all.Add(c);
         }
 
@@ -157,7 +157,7 @@ namespace UnityEngine
 
         static void Triggers()
         {
-            var cols = Live<CircleCollider2D>().Where(c => c.born <= frameCount).ToArray();
+            var cols = Live<CircleCollider2D>().Where(c => c.bornFrame <= frameCount).ToArray();
             var at = cols.Select(c => c.transform.position).ToArray();
             var r = cols.Select(c => c.radius * Math.Abs(c.transform.lossyScale.x)).ToArray();
             var now = new HashSet<(Collider2D, Collider2D)>();

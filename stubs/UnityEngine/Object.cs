@@ -69,7 +69,7 @@ namespace UnityEngine
 
     public class Component : Object
     {
-        internal int born;
+        internal int bornFrame;
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
         public string tag => gameObject.tag;
