@@ -93,7 +93,7 @@ namespace UnityEngine
                 if (g.activeInHierarchy)
                 {
                     if (!b.awake) { b.awake = true; Call(b, "Awake"); }
-                    if (!b.enabledNow && g.activeInHierarchy) { b.enabledNow = true; Call(b, "OnEnable"); }
+                    if (!b.enabledNow) { b.enabledNow = true; Call(b, "OnEnable"); }
                 }
                 else if (b.enabledNow) { b.enabledNow = false; Call(b, "OnDisable"); }
             }
